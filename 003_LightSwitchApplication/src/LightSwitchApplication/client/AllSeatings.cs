@@ -1,0 +1,6 @@
+namespace LightSwitchApplication
+{
+    public partial class AllSeatings
+    {
+    }
+}

@@ -21,7 +21,7 @@ namespace LightSwitchApplication.Implementation {
         /// <returns>The IDataService instance.</returns>
         protected override Microsoft.LightSwitch.IDataService CreateDataService(System.Type dataServiceType) {
             if ((dataServiceType == typeof(ApplicationData))) {
-                return new ApplicationDataService();
+                return new ApplicationData();
             }
             else {
                 return base.CreateDataService(dataServiceType);

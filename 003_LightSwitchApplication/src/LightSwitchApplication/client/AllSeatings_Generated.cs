@@ -210,7 +210,7 @@ namespace LightSwitchApplication
                 {
                 }
 
-                [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
+                [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
                 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.LightSwitch.BuildTasks.CodeGen", "11.0.0.0")]
                 public static readonly global::Microsoft.LightSwitch.Details.Framework.Client.ScreenCollectionProperty<AllSeatings, AllSeatings.DetailsClass, LightSwitchApplication.Seating>.Entry Seatings = new global::Microsoft.LightSwitch.Details.Framework.Client.ScreenCollectionProperty<AllSeatings, AllSeatings.DetailsClass, LightSwitchApplication.Seating>.Entry("Seatings",
                     new global::Microsoft.LightSwitch.Details.Framework.Base.DetailsStub<AllSeatings.DetailsClass, global::Microsoft.LightSwitch.Details.Framework.Client.ScreenCollectionProperty<AllSeatings, AllSeatings.DetailsClass, LightSwitchApplication.Seating>.Data>(_Seatings_Stub),

@@ -21,7 +21,7 @@ namespace SqlServerStandIn
             {
                 Database database;
                 if (!databases.TryGetValue(connectionString, out database))
-                    databases[connectionString] = database = new Database(connectionString, DatabaseSchema.FromSsdl(ssdl));
+                    databases[connectionString] = database = new Database(DatabaseSchema.FromSsdl(ssdl));
                 return database;
             }
         }
@@ -35,26 +35,17 @@ namespace SqlServerStandIn
             return settings.ConnectionString;
         }
 
-        /// <summary>Forgets the database of this connection string: the next Open creates it empty.</summary>
-        public static void Drop(string connectionString)
-        {
-            lock (databases)
-                databases.Remove(connectionString);
-        }
-
         internal readonly object Gate = new object();
         internal Dictionary<string, Dictionary<object, Dictionary<string, object>>> Rows;
         readonly Dictionary<string, int> identities = new Dictionary<string, int>();
         long rowVersion;
 
-        Database(string connectionString, DatabaseSchema schema)
+        Database(DatabaseSchema schema)
         {
-            ConnectionString = connectionString;
             Schema = schema;
             Rows = schema.Tables.ToDictionary(t => t.Name, t => new Dictionary<object, Dictionary<string, object>>());
         }
 
-        public string ConnectionString { get; private set; }
         public DatabaseSchema Schema { get; private set; }
 
         /// <summary>SELECT * FROM table ORDER BY key: copies of the committed rows.</summary>

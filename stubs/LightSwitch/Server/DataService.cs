@@ -36,10 +36,7 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
                 EnsureStarted();
                 HttpRequest httpRequest = context.Request;
                 ODataRequest request = ODataRequest.Create(httpRequest.HttpMethod, httpRequest.Url);
-                foreach (string name in httpRequest.Headers.AllKeys)
-                {
-                    request.Headers[name] = httpRequest.Headers[name];
-                }
+                request.Headers["Content-Type"] = httpRequest.ContentType;
                 request.Body = ReadAll(httpRequest.InputStream);
                 response = new ODataProcessor(CreateDataService, typeof(TContext)).Process(request);
             }

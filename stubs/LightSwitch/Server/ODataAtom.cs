@@ -1,12 +1,10 @@
 // Part of the LightSwitch runtime stand-in (Microsoft.LightSwitch.dll): the OData endpoint's Atom
-// format (feeds and entries written from implementation entities, entries and <uri> links read from
-// request bodies) and its error XML, as WCF Data Services clients send and accept them.
+// format (feeds and entries written from implementation entities, entry properties and <uri> links
+// read from request bodies) and its error XML, as WCF Data Services clients send and accept them.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
@@ -16,12 +14,10 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
     internal static class ODataNamespaces
     {
         public const string Atom = "http://www.w3.org/2005/Atom";
-        public const string App = "http://www.w3.org/2007/app";
         public const string Data = "http://schemas.microsoft.com/ado/2007/08/dataservices";
         public const string Metadata = "http://schemas.microsoft.com/ado/2007/08/dataservices/metadata";
         public const string Related = "http://schemas.microsoft.com/ado/2007/08/dataservices/related/";
         public const string Scheme = "http://schemas.microsoft.com/ado/2007/08/dataservices/scheme";
-        public const string Edmx = "http://schemas.microsoft.com/ado/2007/06/edmx";
     }
 
     internal static class ODataErrors
@@ -31,28 +27,8 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
         {
             string xml = "<?xml version=\"1.0\" encoding=\"utf-8\" standalone=\"yes\"?>"
                 + "<error xmlns=\"" + ODataNamespaces.Metadata + "\"><code></code><message xml:lang=\"en-US\">"
-                + Escape(message ?? "") + "</message></error>";
+                + message.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;") + "</message></error>";
             return new UTF8Encoding(false).GetBytes(xml);
-        }
-
-        private static string Escape(string text)
-        {
-            StringBuilder sb = new StringBuilder(text.Length);
-            foreach (char c in text)
-            {
-                switch (c)
-                {
-                    case '&': sb.Append("&amp;"); break;
-                    case '<': sb.Append("&lt;"); break;
-                    case '>': sb.Append("&gt;"); break;
-                    default:
-                        // Characters XML can't carry at all (control characters) are left out.
-                        if (c < 0x20 && c != '\t' && c != '\n' && c != '\r') break;
-                        sb.Append(c);
-                        break;
-                }
-            }
-            return sb.ToString();
         }
 
         /// <summary>The message of the innermost exception that has one (the store's own reason for refusing a save).</summary>
@@ -61,16 +37,17 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
             string message = null;
             for (Exception x = e; x != null; x = x.InnerException)
             {
-                if (x is TargetInvocationException || x is AggregateException) continue;
                 if (!string.IsNullOrEmpty(x.Message)) message = x.Message;
             }
-            return message ?? (e == null ? "" : e.GetType().FullName);
+            return message ?? e.GetType().FullName;
         }
     }
 
     /// <summary>Writes Atom feeds and entries of implementation entities.</summary>
     internal sealed class ODataAtomWriter
     {
+        private static readonly string[] noExpand = new string[0];
+
         private readonly string baseUri;
         private readonly Func<Type, string> entitySetOf;
         private readonly string updated;
@@ -84,9 +61,16 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
             updated = DateTime.UtcNow.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
         }
 
-        private static XmlWriter CreateWriter(Stream stream)
+        private static byte[] Document(Action<XmlWriter> write)
         {
-            return XmlWriter.Create(stream, new XmlWriterSettings { Encoding = new UTF8Encoding(false), Indent = false, CloseOutput = false });
+            MemoryStream stream = new MemoryStream();
+            using (XmlWriter w = XmlWriter.Create(stream, new XmlWriterSettings { Encoding = new UTF8Encoding(false) }))
+            {
+                w.WriteStartDocument(true);
+                write(w);
+                w.WriteEndDocument();
+            }
+            return stream.ToArray();
         }
 
         private void WriteRootNamespaces(XmlWriter w)
@@ -96,32 +80,18 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
             w.WriteAttributeString("xmlns", "m", null, ODataNamespaces.Metadata);
         }
 
-        /// <summary>A feed: title Seatings, id base+path, the entities with the expanded links inline.</summary>
-        public byte[] Feed(string title, string path, IEnumerable<object> entities, ODataExpand expand, long? count)
+        /// <summary>A feed: title Seatings, id base+path, the entities with the navigation properties named in expand inline.</summary>
+        public byte[] Feed(string title, string path, IEnumerable<object> entities, ICollection<string> expand)
         {
-            MemoryStream stream = new MemoryStream();
-            using (XmlWriter w = CreateWriter(stream))
-            {
-                w.WriteStartDocument(true);
-                WriteFeed(w, true, title, path, entities, expand, count);
-                w.WriteEndDocument();
-            }
-            return stream.ToArray();
+            return Document(w => WriteFeed(w, true, title, path, entities, expand));
         }
 
-        public byte[] Entry(object entity, ODataExpand expand)
+        public byte[] Entry(object entity, ICollection<string> expand)
         {
-            MemoryStream stream = new MemoryStream();
-            using (XmlWriter w = CreateWriter(stream))
-            {
-                w.WriteStartDocument(true);
-                WriteEntry(w, true, entity, expand);
-                w.WriteEndDocument();
-            }
-            return stream.ToArray();
+            return Document(w => WriteEntry(w, true, entity, expand));
         }
 
-        private void WriteFeed(XmlWriter w, bool root, string title, string path, IEnumerable<object> entities, ODataExpand expand, long? count)
+        private void WriteFeed(XmlWriter w, bool root, string title, string path, IEnumerable<object> entities, ICollection<string> expand)
         {
             w.WriteStartElement("feed", ODataNamespaces.Atom);
             if (root) WriteRootNamespaces(w);
@@ -136,10 +106,6 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
             w.WriteAttributeString("title", title);
             w.WriteAttributeString("href", path);
             w.WriteEndElement();
-            if (count.HasValue)
-            {
-                w.WriteElementString("count", ODataNamespaces.Metadata, count.Value.ToString(CultureInfo.InvariantCulture));
-            }
             foreach (object entity in entities)
             {
                 WriteEntry(w, false, entity, expand);
@@ -147,15 +113,10 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
             w.WriteEndElement();
         }
 
-        private string EditLink(object entity, ODataEntityType type)
-        {
-            return entitySetOf(type.ClrType) + type.KeyPredicate(entity);
-        }
-
-        private void WriteEntry(XmlWriter w, bool root, object entity, ODataExpand expand)
+        private void WriteEntry(XmlWriter w, bool root, object entity, ICollection<string> expand)
         {
             ODataEntityType type = ODataEntityType.Of(entity);
-            string edit = EditLink(entity, type);
+            string edit = entitySetOf(type.ClrType) + type.KeyPredicate(entity);
             w.WriteStartElement("entry", ODataNamespaces.Atom);
             if (root) WriteRootNamespaces(w);
             string etag = type.GetETag(entity);
@@ -185,20 +146,19 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
                 w.WriteAttributeString("type", nav.IsCollection ? "application/atom+xml;type=feed" : "application/atom+xml;type=entry");
                 w.WriteAttributeString("title", nav.Name);
                 w.WriteAttributeString("href", href);
-                ODataExpand child;
-                if (expand != null && expand.Children.TryGetValue(nav.Name, out child))
+                if (expand.Contains(nav.Name))
                 {
                     w.WriteStartElement("inline", ODataNamespaces.Metadata);
                     if (nav.IsCollection)
                     {
-                        WriteFeed(w, false, nav.Name, href, nav.GetItems(entity), child, null);
+                        WriteFeed(w, false, nav.Name, href, nav.GetItems(entity), noExpand);
                     }
                     else
                     {
                         object target = nav.GetValue(entity);
                         if (target != null)
                         {
-                            WriteEntry(w, false, target, child);
+                            WriteEntry(w, false, target, noExpand);
                         }
                     }
                     w.WriteEndElement();
@@ -238,82 +198,13 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
             }
             w.WriteEndElement();
         }
-
-        /// <summary>One property of an entity: GET Seatings(5)/Table.</summary>
-        public byte[] Property(ODataScalarProperty p, object value)
-        {
-            MemoryStream stream = new MemoryStream();
-            using (XmlWriter w = CreateWriter(stream))
-            {
-                w.WriteStartDocument(true);
-                w.WriteStartElement("d", p.Name, ODataNamespaces.Data);
-                w.WriteAttributeString("xmlns", "m", null, ODataNamespaces.Metadata);
-                if (p.EdmType != "Edm.String") w.WriteAttributeString("type", ODataNamespaces.Metadata, p.EdmType);
-                if (value == null) w.WriteAttributeString("null", ODataNamespaces.Metadata, "true");
-                else w.WriteString(ODataValues.ToText(value));
-                w.WriteEndElement();
-                w.WriteEndDocument();
-            }
-            return stream.ToArray();
-        }
-
-        /// <summary>GET …/$links/Nav: one &lt;uri&gt; or a &lt;links&gt; list.</summary>
-        public byte[] Links(IEnumerable<object> entities, bool single)
-        {
-            MemoryStream stream = new MemoryStream();
-            using (XmlWriter w = CreateWriter(stream))
-            {
-                w.WriteStartDocument(true);
-                if (!single) w.WriteStartElement("links", ODataNamespaces.Data);
-                foreach (object entity in entities)
-                {
-                    w.WriteElementString("uri", ODataNamespaces.Data, baseUri + EditLink(entity, ODataEntityType.Of(entity)));
-                }
-                if (!single) w.WriteEndElement();
-                w.WriteEndDocument();
-            }
-            return stream.ToArray();
-        }
-
-        /// <summary>The AtomPub service document listing the entity sets.</summary>
-        public byte[] ServiceDocument(IEnumerable<string> entitySets)
-        {
-            MemoryStream stream = new MemoryStream();
-            using (XmlWriter w = CreateWriter(stream))
-            {
-                w.WriteStartDocument(true);
-                w.WriteStartElement("service", ODataNamespaces.App);
-                w.WriteAttributeString("xml", "base", null, baseUri);
-                w.WriteAttributeString("xmlns", "atom", null, ODataNamespaces.Atom);
-                w.WriteStartElement("workspace", ODataNamespaces.App);
-                w.WriteElementString("title", ODataNamespaces.Atom, "Default");
-                foreach (string set in entitySets)
-                {
-                    w.WriteStartElement("collection", ODataNamespaces.App);
-                    w.WriteAttributeString("href", set);
-                    w.WriteElementString("title", ODataNamespaces.Atom, set);
-                    w.WriteEndElement();
-                }
-                w.WriteEndElement();
-                w.WriteEndElement();
-                w.WriteEndDocument();
-            }
-            return stream.ToArray();
-        }
     }
 
-    /// <summary>An Atom entry of a request body: its properties (null for m:null) and its links to other entities.</summary>
-    internal sealed class ODataAtomEntry
+    /// <summary>Reads request bodies: an Atom entry's properties, a $links request's &lt;uri&gt;.</summary>
+    internal static class ODataAtomEntry
     {
-        public readonly List<KeyValuePair<string, string>> Properties = new List<KeyValuePair<string, string>>();
-        public readonly List<KeyValuePair<string, string>> Links = new List<KeyValuePair<string, string>>();
-
         private static XElement Load(byte[] body)
         {
-            if (body == null || body.Length == 0)
-            {
-                throw ODataException.BadRequest("Error processing request stream. The request body is empty.");
-            }
             try
             {
                 XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
@@ -328,49 +219,24 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
             }
         }
 
-        public static ODataAtomEntry Read(byte[] body)
+        /// <summary>The properties of an entry's content (null for m:null), by name.</summary>
+        public static List<KeyValuePair<string, string>> ReadProperties(byte[] body)
         {
-            XElement root = Load(body);
             XNamespace atom = ODataNamespaces.Atom, m = ODataNamespaces.Metadata;
-            if (root.Name != atom + "entry")
-            {
-                throw ODataException.BadRequest("Error processing request stream. An Atom entry was expected, not '{0}'.", root.Name.LocalName);
-            }
-            ODataAtomEntry entry = new ODataAtomEntry();
-            IEnumerable<XElement> propertyLists = root.Elements(m + "properties")
-                .Concat(root.Elements(atom + "content").Elements(m + "properties"));
-            foreach (XElement property in propertyLists.Elements())
+            List<KeyValuePair<string, string>> properties = new List<KeyValuePair<string, string>>();
+            foreach (XElement property in Load(body).Elements(atom + "content").Elements(m + "properties").Elements())
             {
                 XAttribute isNull = property.Attribute(m + "null");
                 bool nil = isNull != null && XmlConvert.ToBoolean(isNull.Value.Trim());
-                entry.Properties.Add(new KeyValuePair<string, string>(property.Name.LocalName, nil ? null : property.Value));
+                properties.Add(new KeyValuePair<string, string>(property.Name.LocalName, nil ? null : property.Value));
             }
-            foreach (XElement link in root.Elements(atom + "link"))
-            {
-                string rel = (string)link.Attribute("rel");
-                string href = (string)link.Attribute("href");
-                if (rel == null || !rel.StartsWith(ODataNamespaces.Related, StringComparison.Ordinal) || href == null)
-                {
-                    continue;
-                }
-                if (link.Element(m + "inline") != null)
-                {
-                    throw new ODataException(501, "Deep inserts (entries inline in a request) are not supported.");
-                }
-                entry.Links.Add(new KeyValuePair<string, string>(rel.Substring(ODataNamespaces.Related.Length), href));
-            }
-            return entry;
+            return properties;
         }
 
-        /// <summary>The body of a $links request: &lt;uri&gt;http://…/Meals(3)&lt;/uri&gt;.</summary>
+        /// <summary>The body of a $links request: &lt;uri&gt;$1&lt;/uri&gt; or &lt;uri&gt;http://…/Meals(3)&lt;/uri&gt;.</summary>
         public static string ReadUri(byte[] body)
         {
-            XElement root = Load(body);
-            if (root.Name.LocalName != "uri")
-            {
-                throw ODataException.BadRequest("Error processing request stream. A <uri> element was expected, not '{0}'.", root.Name.LocalName);
-            }
-            return root.Value.Trim();
+            return Load(body).Value.Trim();
         }
     }
 }

@@ -3,10 +3,12 @@
 // plain requests, and the multipart/mixed format of $batch requests and responses.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Web;
 
 namespace Microsoft.LightSwitch.ServerGenerated.Implementation
 {
@@ -15,9 +17,9 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
         public string Method;
         /// <summary>The service root with its trailing slash, in the request's own spelling: http://host:port/ApplicationData.svc/.</summary>
         public string BaseUri;
-        /// <summary>The unescaped resource path after the service root: Seatings(5)/ChairOneMeal, $batch, "".</summary>
+        /// <summary>The unescaped resource path after the service root: Seatings(5), $3/$links/ChairOneMeal, $batch.</summary>
         public string ResourcePath;
-        public Dictionary<string, string> Query = new Dictionary<string, string>(StringComparer.Ordinal);
+        public NameValueCollection Query = new NameValueCollection();
         public Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public byte[] Body = new byte[0];
         /// <summary>The Content-ID of a $batch changeset part.</summary>
@@ -29,96 +31,18 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
             return Headers.TryGetValue(name, out value) ? value : null;
         }
 
-        public string QueryOption(string name)
-        {
-            string value;
-            return Query.TryGetValue(name, out value) ? value : null;
-        }
-
-        /// <summary>The request's method, or the one a tunnelled POST names in X-HTTP-Method.</summary>
-        public string EffectiveMethod
-        {
-            get
-            {
-                string method = (Method ?? "GET").ToUpperInvariant();
-                string tunnelled = Header("X-HTTP-Method");
-                if (method == "POST" && !string.IsNullOrEmpty(tunnelled))
-                {
-                    return tunnelled.Trim().ToUpperInvariant();
-                }
-                return method;
-            }
-        }
-
         /// <summary>A request for an absolute URI whose path holds the service (…/ApplicationData.svc/…, any letter case).</summary>
         public static ODataRequest Create(string method, Uri url)
         {
             string path = url.AbsolutePath;
-            int end = FindServiceEnd(path);
-            if (end < 0)
+            int end = path.IndexOf(".svc", StringComparison.OrdinalIgnoreCase) + ".svc".Length;
+            return new ODataRequest
             {
-                throw new ODataException(404, "The request URI doesn't name a data service (…/ApplicationData.svc/…).");
-            }
-            ODataRequest request = new ODataRequest { Method = method };
-            request.BaseUri = url.GetLeftPart(UriPartial.Authority) + path.Substring(0, end) + "/";
-            request.ResourcePath = Uri.UnescapeDataString(path.Substring(end).TrimStart('/'));
-            request.Query = ParseQuery(url.Query);
-            return request;
-        }
-
-        /// <summary>A request for a URI of a $batch part: absolute, or relative to the batch's service root, or $n.</summary>
-        public static ODataRequest CreateForTarget(string method, string target, string baseUri)
-        {
-            Uri absolute;
-            if (!target.StartsWith("$", StringComparison.Ordinal) && Uri.TryCreate(target, UriKind.Absolute, out absolute)
-                && (absolute.Scheme == Uri.UriSchemeHttp || absolute.Scheme == Uri.UriSchemeHttps))
-            {
-                return Create(method, absolute);
-            }
-            ODataRequest request = new ODataRequest { Method = method, BaseUri = baseUri };
-            int q = target.IndexOf('?');
-            string path = q < 0 ? target : target.Substring(0, q);
-            request.ResourcePath = Uri.UnescapeDataString(path.TrimStart('/'));
-            request.Query = ParseQuery(q < 0 ? "" : target.Substring(q));
-            return request;
-        }
-
-        /// <summary>The index just past ".svc" in the path's segment that ends with it, or -1.</summary>
-        private static int FindServiceEnd(string path)
-        {
-            int from = 0;
-            while (true)
-            {
-                int i = path.IndexOf(".svc", from, StringComparison.OrdinalIgnoreCase);
-                if (i < 0) return -1;
-                int end = i + 4;
-                if (end == path.Length || path[end] == '/') return end;
-                from = end;
-            }
-        }
-
-        public static Dictionary<string, string> ParseQuery(string query)
-        {
-            Dictionary<string, string> result = new Dictionary<string, string>(StringComparer.Ordinal);
-            if (string.IsNullOrEmpty(query)) return result;
-            foreach (string pair in query.TrimStart('?').Split('&'))
-            {
-                if (pair.Length == 0) continue;
-                int eq = pair.IndexOf('=');
-                string name = Decode(eq < 0 ? pair : pair.Substring(0, eq));
-                string value = eq < 0 ? "" : Decode(pair.Substring(eq + 1));
-                if (result.ContainsKey(name))
-                {
-                    throw ODataException.BadRequest("Query option '{0}' is given more than once.", name);
-                }
-                result[name] = value;
-            }
-            return result;
-        }
-
-        private static string Decode(string text)
-        {
-            return Uri.UnescapeDataString(text.Replace('+', ' '));
+                Method = method,
+                BaseUri = url.GetLeftPart(UriPartial.Authority) + path.Substring(0, end) + "/",
+                ResourcePath = Uri.UnescapeDataString(path.Substring(end).TrimStart('/')),
+                Query = HttpUtility.ParseQueryString(url.Query),
+            };
         }
     }
 
@@ -137,21 +61,12 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
             Headers.Add(new KeyValuePair<string, string>("DataServiceVersion", "1.0;"));
         }
 
-        public void SetHeader(string name, string value)
-        {
-            Headers.RemoveAll(h => string.Equals(h.Key, name, StringComparison.OrdinalIgnoreCase));
-            if (value != null)
-            {
-                Headers.Add(new KeyValuePair<string, string>(name, value));
-            }
-        }
-
         public static ODataResponse Error(int statusCode, string message)
         {
             return new ODataResponse(statusCode) { ContentType = "application/xml", Body = ODataErrors.ErrorXml(message) };
         }
 
-        /// <summary>An ODataException keeps its status; a refused save is 400; anything else 500. The message is the innermost one.</summary>
+        /// <summary>An ODataException keeps its status; anything else gets the default status. The message is the innermost one.</summary>
         public static ODataResponse FromException(Exception e, int defaultStatus)
         {
             ODataException odata = e as ODataException;
@@ -173,21 +88,16 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
                 case 400: return "Bad Request";
                 case 404: return "Not Found";
                 case 405: return "Method Not Allowed";
-                case 409: return "Conflict";
-                case 412: return "Precondition Failed";
-                case 415: return "Unsupported Media Type";
-                case 500: return "Internal Server Error";
-                case 501: return "Not Implemented";
-                default: return "Status " + code.ToString(CultureInfo.InvariantCulture);
+                default: return "Internal Server Error";
             }
         }
     }
 
-    /// <summary>One part of a multipart/mixed body: its MIME headers and its content.</summary>
+    /// <summary>One part of a multipart/mixed body: its MIME headers and the lines of its content.</summary>
     internal sealed class ODataMimePart
     {
         public readonly Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        public string Content;
+        public List<string> Content;
 
         public string Header(string name)
         {
@@ -196,116 +106,82 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
         }
     }
 
-    /// <summary>multipart/mixed as $batch uses it (LF or CRLF line ends alike).</summary>
+    /// <summary>multipart/mixed as $batch uses it, read line by line (LF or CRLF line ends alike).</summary>
     internal static class ODataMultipart
     {
         public static string Boundary(string contentType)
         {
-            if (contentType == null) return null;
-            string[] parts = contentType.Split(';');
-            if (!parts[0].Trim().Equals("multipart/mixed", StringComparison.OrdinalIgnoreCase)) return null;
-            foreach (string p in parts.Skip(1))
-            {
-                int eq = p.IndexOf('=');
-                if (eq > 0 && p.Substring(0, eq).Trim().Equals("boundary", StringComparison.OrdinalIgnoreCase))
-                {
-                    return p.Substring(eq + 1).Trim().Trim('"');
-                }
-            }
-            return null;
+            const string prefix = "boundary=";
+            if (contentType == null || !contentType.StartsWith("multipart/mixed", StringComparison.OrdinalIgnoreCase)) return null;
+            int start = contentType.IndexOf(prefix, StringComparison.OrdinalIgnoreCase);
+            return start < 0 ? null : contentType.Substring(start + prefix.Length).Split(';')[0].Trim().Trim('"');
+        }
+
+        public static List<string> Lines(byte[] body)
+        {
+            return new UTF8Encoding(false).GetString(body).Replace("\r\n", "\n").Split('\n').ToList();
         }
 
         /// <summary>The parts between "--boundary" lines, up to "--boundary--".</summary>
-        public static List<ODataMimePart> Parse(string text, string boundary)
+        public static List<ODataMimePart> Parse(List<string> lines, string boundary)
         {
-            string delimiter = "--" + boundary;
             List<ODataMimePart> parts = new List<ODataMimePart>();
-            int contentStart = -1;
-            int lineStart = 0;
-            while (lineStart <= text.Length)
+            List<string> current = null;
+            foreach (string line in lines)
             {
-                int nl = text.IndexOf('\n', lineStart);
-                int lineEnd = nl < 0 ? text.Length : nl;
-                string line = text.Substring(lineStart, lineEnd - lineStart).TrimEnd('\r', ' ', '\t');
-                bool isDelimiter = line == delimiter, isClose = line == delimiter + "--";
-                if (isDelimiter || isClose)
+                string trimmed = line.TrimEnd();
+                if (trimmed != "--" + boundary && trimmed != "--" + boundary + "--")
                 {
-                    if (contentStart >= 0)
-                    {
-                        // The line end before the delimiter belongs to the delimiter.
-                        int contentEnd = lineStart;
-                        if (contentEnd > contentStart && text[contentEnd - 1] == '\n') contentEnd--;
-                        if (contentEnd > contentStart && text[contentEnd - 1] == '\r') contentEnd--;
-                        parts.Add(ParsePart(text.Substring(contentStart, Math.Max(0, contentEnd - contentStart))));
-                    }
-                    if (isClose) return parts;
-                    contentStart = nl < 0 ? text.Length : nl + 1;
+                    if (current != null) current.Add(line);
+                    continue;
                 }
-                if (nl < 0) break;
-                lineStart = nl + 1;
+                if (current != null)
+                {
+                    ODataMimePart part = new ODataMimePart();
+                    part.Content = current.Skip(ReadHeaders(current, 0, part.Headers)).ToList();
+                    parts.Add(part);
+                }
+                if (trimmed != "--" + boundary) return parts;
+                current = new List<string>();
             }
-            throw ODataException.BadRequest("Error processing batch request: the multipart body doesn't end with '{0}--'.", delimiter);
+            throw ODataException.BadRequest("Error processing batch request: the multipart body doesn't end with '--{0}--'.", boundary);
         }
 
-        private static ODataMimePart ParsePart(string text)
+        /// <summary>Reads "Name: value" lines from index up to an empty line; returns the index just past it.</summary>
+        private static int ReadHeaders(List<string> lines, int index, Dictionary<string, string> headers)
         {
-            ODataMimePart part = new ODataMimePart();
-            int position = 0;
-            ReadHeaders(text, ref position, part.Headers);
-            part.Content = text.Substring(position);
-            return part;
-        }
-
-        /// <summary>Reads "Name: value" lines up to an empty line; position ends just past it.</summary>
-        public static void ReadHeaders(string text, ref int position, Dictionary<string, string> headers)
-        {
-            while (position < text.Length)
+            for (; index < lines.Count && lines[index].Trim().Length > 0; index++)
             {
-                int nl = text.IndexOf('\n', position);
-                int lineEnd = nl < 0 ? text.Length : nl;
-                string line = text.Substring(position, lineEnd - position).TrimEnd('\r');
-                position = nl < 0 ? text.Length : nl + 1;
-                if (line.Trim().Length == 0) return;
-                int colon = line.IndexOf(':');
+                int colon = lines[index].IndexOf(':');
                 if (colon <= 0)
                 {
-                    throw ODataException.BadRequest("Error processing batch request: '{0}' is not a header.", line);
+                    throw ODataException.BadRequest("Error processing batch request: '{0}' is not a header.", lines[index]);
                 }
-                headers[line.Substring(0, colon).Trim()] = line.Substring(colon + 1).Trim();
+                headers[lines[index].Substring(0, colon).Trim()] = lines[index].Substring(colon + 1).Trim();
             }
+            return index + 1;
         }
 
-        /// <summary>The HTTP request inside an application/http part: request line, headers, body.</summary>
+        /// <summary>The HTTP request inside an application/http part: request line (absolute URI or $n/…), headers, body.</summary>
         public static ODataRequest ParseHttpRequest(ODataMimePart part, string baseUri)
         {
-            string text = part.Content;
-            int position = 0;
-            string requestLine = null;
-            while (position < text.Length && requestLine == null)
-            {
-                int nl = text.IndexOf('\n', position);
-                int lineEnd = nl < 0 ? text.Length : nl;
-                string line = text.Substring(position, lineEnd - position).Trim();
-                position = nl < 0 ? text.Length : nl + 1;
-                if (line.Length > 0) requestLine = line;
-            }
-            if (requestLine == null)
-            {
-                throw ODataException.BadRequest("Error processing batch request: a part holds no request.");
-            }
-            string[] words = requestLine.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            int index = part.Content.FindIndex(l => l.Trim().Length > 0);
+            string[] words = index < 0 ? new string[0] : part.Content[index].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length < 2)
             {
-                throw ODataException.BadRequest("Error processing batch request: '{0}' is not a request line.", requestLine);
+                throw ODataException.BadRequest("Error processing batch request: a part holds no request line.");
             }
-            ODataRequest request = ODataRequest.CreateForTarget(words[0], words[1], baseUri);
-            ReadHeaders(text, ref position, request.Headers);
-            request.Body = new UTF8Encoding(false).GetBytes(text.Substring(position));
+            Uri absolute;
+            ODataRequest request = Uri.TryCreate(words[1], UriKind.Absolute, out absolute) && (absolute.Scheme == Uri.UriSchemeHttp || absolute.Scheme == Uri.UriSchemeHttps)
+                ? ODataRequest.Create(words[0], absolute)
+                : new ODataRequest { Method = words[0], BaseUri = baseUri, ResourcePath = Uri.UnescapeDataString(words[1]) };
+            index = ReadHeaders(part.Content, index + 1, request.Headers);
+            request.Body = new UTF8Encoding(false).GetBytes(string.Join("\n", part.Content.Skip(index)));
             request.ContentId = request.Header("Content-ID") ?? part.Header("Content-ID");
             return request;
         }
 
-        /// <summary>A $batch response: each item is either one response (a query, or a failed changeset) or a changeset's responses.</summary>
+        /// <summary>A $batch response: each item is either a changeset's responses or the one error response of a failed changeset.</summary>
         public static ODataResponse Write(List<object> items)
         {
             string boundary = "batchresponse_" + Guid.NewGuid().ToString();
@@ -329,8 +205,7 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
                 WriteAscii(body, "--" + changesetBoundary + "--\r\n");
             }
             WriteAscii(body, "--" + boundary + "--\r\n");
-            ODataResponse result = new ODataResponse(202) { ContentType = "multipart/mixed; boundary=" + boundary, Body = body.ToArray() };
-            return result;
+            return new ODataResponse(202) { ContentType = "multipart/mixed; boundary=" + boundary, Body = body.ToArray() };
         }
 
         private static void WriteHttpPart(Stream body, ODataResponse response)
@@ -353,7 +228,7 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
                 sb.Append("Content-Type: ").Append(response.ContentType).Append("\r\n");
             }
             sb.Append("\r\n");
-            WriteUtf8(body, sb.ToString());
+            WriteAscii(body, sb.ToString());
             if (response.Body != null && response.Body.Length > 0)
             {
                 body.Write(response.Body, 0, response.Body.Length);
@@ -364,12 +239,6 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
         private static void WriteAscii(Stream stream, string text)
         {
             byte[] bytes = Encoding.ASCII.GetBytes(text);
-            stream.Write(bytes, 0, bytes.Length);
-        }
-
-        private static void WriteUtf8(Stream stream, string text)
-        {
-            byte[] bytes = new UTF8Encoding(false).GetBytes(text);
             stream.Write(bytes, 0, bytes.Length);
         }
     }

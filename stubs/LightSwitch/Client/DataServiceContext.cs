@@ -251,26 +251,8 @@ namespace Microsoft.LightSwitch.ClientGenerated.Implementation
         }
     }
 
-    public abstract class DataServiceFactory : IDataServiceFactory
+    /// <summary>The client's data service factory: the same contract as the server's.</summary>
+    public abstract class DataServiceFactory : Microsoft.LightSwitch.ServerGenerated.Implementation.DataServiceFactory
     {
-        protected virtual IDataService CreateDataService(Type dataServiceType)
-        {
-            throw new NotSupportedException("No data service " + dataServiceType.Name + ".");
-        }
-
-        protected virtual IDataServiceImplementation CreateDataServiceImplementation<TDataService>(TDataService dataService) where TDataService : IDataService
-        {
-            throw new NotSupportedException("No implementation of the data service " + typeof(TDataService).Name + ".");
-        }
-
-        IDataService IDataServiceFactory.CreateDataService(Type dataServiceType)
-        {
-            return CreateDataService(dataServiceType);
-        }
-
-        IDataServiceImplementation IDataServiceFactory.CreateDataServiceImplementation<TDataService>(TDataService dataService)
-        {
-            return CreateDataServiceImplementation(dataService);
-        }
     }
 }

@@ -65,6 +65,7 @@ namespace Tests.Web
             int id = int.Parse(Server.Unity("new&TableNumber=1"));
             Assert.That(Server.Unity("close&SeatingID=999999"), Is.EqualTo("Resource not found for the segment 'Seatings(999999)'.<br />"));
             Assert.That(Server.Unity("order&SeatingID=999999&ChairOneMeal=0&ChairTwoMeal=0"), Does.EndWith("<br />"));
+            Assert.That(Server.Unity("close&SeatingID=abc"), Is.EqualTo("Exception has been thrown by the target of an invocation."));
             Assert.That(Server.Unity(string.Format("order&SeatingID={0}&ChairOneMeal=999999&ChairTwoMeal=0", id)), Does.Contain("Seating_Meal").And.EndWith("<br />"));
         }
     }

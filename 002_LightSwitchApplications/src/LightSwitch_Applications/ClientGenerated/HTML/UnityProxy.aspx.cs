@@ -193,7 +193,7 @@ namespace LightSwitchApplication.UnityProxy
             //eg "<errorresult xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns=\"http://schemas.microsoft.com/ado/2007/08/dataservices/metadata\">\r\n  <code></code>\r\n  <message xml:lang=\"en-US\">Error registering document:101</message>\r\n</errorresult>"
 
             string Text = "";
-            if (ex.InnerException != null)
+            if (ex.InnerException is System.Data.Services.Client.DataServiceClientException)
             {
                 using (var xmlTextReader = new StringReader(ex.InnerException.Message))
                 {

@@ -8,7 +8,7 @@ using NUnit.Framework;
 namespace ClientTests
 {
     /// <summary>
-    /// The client's jobs (DESIGN.md 11-13) against the running server: each screen opened through the
+    /// The client's screens against the running server: each screen opened through the
     /// application's own command, its rows edited or added and saved through the screen.
     /// </summary>
     [TestFixture]

@@ -6,7 +6,7 @@ using NUnit.Framework;
 
 namespace Tests.Server
 {
-    /// <summary>The server's data jobs, in process, through DataWorkspace as the server's own code reaches them.</summary>
+    /// <summary>The server's data service, in process, through DataWorkspace as the server's own code reaches them.</summary>
     [TestFixture]
     public class DataServiceTests
     {

@@ -159,7 +159,6 @@ namespace LightSwitchApplication
         [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         private void SeatingName_Compute(ref string result)
         {
-            var tmp = this.SeatingTime;
             if (this.Table != 0)
             {
                 result = string.Format("[Table: {0}] {1}", this.Table, this.SeatingTime);

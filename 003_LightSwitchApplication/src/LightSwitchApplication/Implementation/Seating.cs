@@ -61,8 +61,7 @@ namespace LightSwitchApplication.Implementation
             {
                 if ((this._RowVersion != null))
                 {
-                    byte[] value = ((byte[])(this._RowVersion.Clone()));
-                    return value;
+                    return ((byte[])(this._RowVersion.Clone()));
                 }
                 else
                 {
@@ -341,43 +340,15 @@ namespace LightSwitchApplication.Implementation
 
         #endregion
 
-        private global::System.ComponentModel.PropertyChangedEventHandler _PropertyChanged;
-
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Services.Design", "1.0.0")]
-        public event global::System.ComponentModel.PropertyChangedEventHandler PropertyChanged
-        {
-            add
-            {
-                global::System.ComponentModel.PropertyChangedEventHandler propertyChanged1 = this._PropertyChanged;
-                global::System.ComponentModel.PropertyChangedEventHandler propertyChanged2;
-                do
-                {
-                    propertyChanged2 = propertyChanged1;
-                    global::System.ComponentModel.PropertyChangedEventHandler propertyChanged3 = ((global::System.ComponentModel.PropertyChangedEventHandler)(global::System.Delegate.Combine(propertyChanged2, value)));
-                    propertyChanged1 = global::System.Threading.Interlocked.CompareExchange(ref this._PropertyChanged, propertyChanged3, propertyChanged2);
-                }
-                while ((object)propertyChanged1 != propertyChanged2);
-            }
-            remove
-            {
-                global::System.ComponentModel.PropertyChangedEventHandler propertyChanged1 = this._PropertyChanged;
-                global::System.ComponentModel.PropertyChangedEventHandler propertyChanged2;
-                do
-                {
-                    propertyChanged2 = propertyChanged1;
-                    global::System.ComponentModel.PropertyChangedEventHandler propertyChanged3 = ((global::System.ComponentModel.PropertyChangedEventHandler)(global::System.Delegate.Remove(propertyChanged2, value)));
-                    propertyChanged1 = global::System.Threading.Interlocked.CompareExchange(ref this._PropertyChanged, propertyChanged3, propertyChanged2);
-                }
-                while ((object)propertyChanged1 != propertyChanged2);
-            }
-        }
+        public event global::System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Data.Services.Design", "1.0.0")]
         protected virtual void OnPropertyChanged(string property)
         {
-            if ((this._PropertyChanged != null))
+            if ((this.PropertyChanged != null))
             {
-                this._PropertyChanged(this, new global::System.ComponentModel.PropertyChangedEventArgs(property));
+                this.PropertyChanged(this, new global::System.ComponentModel.PropertyChangedEventArgs(property));
             }
         }
 
@@ -436,9 +407,7 @@ namespace LightSwitchApplication.Implementation
         {
             get
             {
-                global::LightSwitchApplication.Implementation.Meal value = this.ChairOneMeal;
-                global::Microsoft.LightSwitch.Internal.IEntityImplementation result = ((global::Microsoft.LightSwitch.Internal.IEntityImplementation)(value));
-                return result;
+                return this.ChairOneMeal;
             }
             set
             {
@@ -465,9 +434,7 @@ namespace LightSwitchApplication.Implementation
         {
             get
             {
-                global::LightSwitchApplication.Implementation.Meal value = this.ChairTwoMeal;
-                global::Microsoft.LightSwitch.Internal.IEntityImplementation result = ((global::Microsoft.LightSwitch.Internal.IEntityImplementation)(value));
-                return result;
+                return this.ChairTwoMeal;
             }
             set
             {

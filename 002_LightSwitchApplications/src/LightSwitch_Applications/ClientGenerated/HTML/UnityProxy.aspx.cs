@@ -152,20 +152,20 @@ namespace LightSwitchApplication.UnityProxy
 
                     if (Seating != null)
                     {
-                        int ChairOneloop = Convert.ToInt32(ChairOneMeal);
-                        int ChairTwoloop = Convert.ToInt32(ChairTwoMeal);
-                        if (Convert.ToInt32(ChairOneMeal) > 0)
+                        int ChairOneMealId = Convert.ToInt32(ChairOneMeal);
+                        int ChairTwoMealId = Convert.ToInt32(ChairTwoMeal);
+                        if (ChairOneMealId > 0)
                         {
-                            Seating.Seating_Meal = ChairOneloop;
+                            Seating.Seating_Meal = ChairOneMealId;
                         }
                         else
                         {
                             Seating.Seating_Meal = null;
                         }
 
-                        if (Convert.ToInt32(ChairTwoMeal) > 0)
+                        if (ChairTwoMealId > 0)
                         {
-                            Seating.Seating_Meal1 = ChairTwoloop;
+                            Seating.Seating_Meal1 = ChairTwoMealId;
                         }
                         else
                         {
@@ -195,16 +195,16 @@ namespace LightSwitchApplication.UnityProxy
             string Text = "";
             if (ex.InnerException is System.Data.Services.Client.DataServiceClientException)
             {
-                using (var xmlTextReader = new StringReader(ex.InnerException.Message))
+                using (var stringReader = new StringReader(ex.InnerException.Message))
                 {
                     XmlReaderSettings settings = new XmlReaderSettings();
                     settings.DtdProcessing = DtdProcessing.Ignore;
                     settings.XmlResolver = null;
-                    using (XmlReader xmlReader = XmlReader.Create(xmlTextReader, settings))
+                    using (XmlReader xmlReader = XmlReader.Create(stringReader, settings))
                     {
-                        XElement InnerException = XElement.Load(xmlReader);
+                        XElement Error = XElement.Load(xmlReader);
 
-                        var nodes = from node in InnerException.Elements()
+                        var nodes = from node in Error.Elements()
                                     where node.Name.LocalName == "message"
                                     select node;
 

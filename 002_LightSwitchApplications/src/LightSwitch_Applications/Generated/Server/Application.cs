@@ -185,13 +185,13 @@ namespace LightSwitchApplication
 
         public global::System.Collections.Generic.IEnumerable<global::System.IO.Stream> LoadModelFragments()
         {
-            System.Reflection.Assembly entryAssembly = System.Reflection.Assembly.GetExecutingAssembly();
+            System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
             System.Collections.Generic.List<System.IO.Stream> streamList = new System.Collections.Generic.List<System.IO.Stream>();
-            foreach (string resourceName in entryAssembly.GetManifestResourceNames())
+            foreach (string resourceName in assembly.GetManifestResourceNames())
             {
                 if (resourceName.EndsWith(".lsml", System.StringComparison.OrdinalIgnoreCase))
                 {
-                    streamList.Add(entryAssembly.GetManifestResourceStream(resourceName));
+                    streamList.Add(assembly.GetManifestResourceStream(resourceName));
                 }
             }
 

@@ -14,9 +14,9 @@ bash "$ROOT/scripts/stop-server.sh" >/dev/null
 # Web root: Web.config, bin/, UnityProxy/UnityProxy.aspx.
 rm -rf "$WEB"
 mkdir -p "$WEB/bin" "$WEB/UnityProxy" "$RUN/tmp"
-cp "$ROOT/002_LightSwitchApplications/Web.config" "$WEB/"
+cp "$ROOT/Application.Server/Web.config" "$WEB/"
 cp "$ROOT"/build/Application.Server/*.dll "$WEB/bin/"
-cp "$ROOT/002_LightSwitchApplications/src/LightSwitch_Applications/ClientGenerated/HTML/UnityProxy.aspx" "$WEB/UnityProxy/"
+cp "$ROOT/Application.Server/UnityProxy/UnityProxy.aspx" "$WEB/UnityProxy/"
 sed -e "s|@RUN@|$RUN|g" -e "s|@WEB@|$WEB|g" -e "s|@PORT@|$PORT|g" -e "s|@FCGI_PORT@|$FCGI_PORT|g" \
     "$ROOT/scripts/nginx.conf.template" > "$RUN/nginx.conf"
 

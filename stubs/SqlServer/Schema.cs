@@ -94,11 +94,11 @@ namespace SqlServerStandIn
                 tableOfSet[(string)set.Attribute("Name")] = table;
             }
 
-            var keys = new List<ForeignKey>();
+            var foreignKeys = new List<ForeignKey>();
             foreach (XElement set in container.Elements(ns + "AssociationSet"))
             {
-                string typeName = local((string)set.Attribute("Association"));
-                XElement association = root.Elements(ns + "Association").Single(a => (string)a.Attribute("Name") == typeName);
+                string associationName = local((string)set.Attribute("Association"));
+                XElement association = root.Elements(ns + "Association").Single(a => (string)a.Attribute("Name") == associationName);
                 XElement constraint = association.Element(ns + "ReferentialConstraint");
                 if (constraint == null)
                     continue;
@@ -106,7 +106,7 @@ namespace SqlServerStandIn
                     .Single(e => (string)e.Attribute("Role") == (string)end.Attribute("Role")).Attribute("EntitySet")];
                 XElement principal = constraint.Element(ns + "Principal"), dependent = constraint.Element(ns + "Dependent");
                 Table principalTable = tableOf(principal), dependentTable = tableOf(dependent);
-                keys.Add(new ForeignKey
+                foreignKeys.Add(new ForeignKey
                 {
                     Name = (string)set.Attribute("Name"),
                     Principal = principalTable,
@@ -120,11 +120,11 @@ namespace SqlServerStandIn
             var ordered = new List<Table>();
             while (ordered.Count < tables.Count)
             {
-                Table next = tables.FirstOrDefault(t => !ordered.Contains(t) && keys.All(k =>
+                Table next = tables.FirstOrDefault(t => !ordered.Contains(t) && foreignKeys.All(k =>
                     k.Dependent != t || k.Principal == t || ordered.Contains(k.Principal)));
                 ordered.Add(next ?? tables.First(t => !ordered.Contains(t)));
             }
-            return new DatabaseSchema { Tables = ordered, ForeignKeys = keys };
+            return new DatabaseSchema { Tables = ordered, ForeignKeys = foreignKeys };
         }
     }
 }

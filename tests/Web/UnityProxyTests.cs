@@ -42,12 +42,12 @@ namespace Tests.Web
         [Test]
         public void OrderSetsBothChairsMealsAndZeroClearsOne()
         {
-            int meal = AddMeal("Fish");
+            int mealId = AddMeal("Fish");
             int id = int.Parse(Server.Unity("new&TableNumber=2"));
-            Assert.That(Server.Unity(string.Format("order&SeatingID={0}&ChairOneMeal={1}&ChairTwoMeal={1}", id, meal)), Is.Empty);
-            Assert.That(StatusOf(id), Does.EndWith(string.Format("+{0}+False+{0}+False]", meal)));
-            Server.Unity(string.Format("order&SeatingID={0}&ChairOneMeal={1}&ChairTwoMeal=0", id, meal));
-            Assert.That(StatusOf(id), Does.EndWith(string.Format("+{0}+False+0+False]", meal)));
+            Assert.That(Server.Unity(string.Format("order&SeatingID={0}&ChairOneMeal={1}&ChairTwoMeal={1}", id, mealId)), Is.Empty);
+            Assert.That(StatusOf(id), Does.EndWith(string.Format("+{0}+False+{0}+False]", mealId)));
+            Server.Unity(string.Format("order&SeatingID={0}&ChairOneMeal={1}&ChairTwoMeal=0", id, mealId));
+            Assert.That(StatusOf(id), Does.EndWith(string.Format("+{0}+False+0+False]", mealId)));
         }
 
         [Test]

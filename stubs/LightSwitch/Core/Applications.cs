@@ -39,7 +39,7 @@ namespace Microsoft.LightSwitch
             return container.GetExportedValues<T>();
         }
 
-        /// <summary>Reads the module loaders' model fragments into the application's definition, and checks that the module factory serves the application.</summary>
+        /// <summary>Reads the module loaders' model fragments into the application's definition.</summary>
         internal static ApplicationDefinition CreateDefinition(string name)
         {
             return new ApplicationDefinition(name, GetExports<IModuleDefinitionLoader>());

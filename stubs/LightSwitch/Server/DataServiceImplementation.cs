@@ -128,10 +128,9 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
                     continue;
                 foreach (object dependent in entry.RelationshipManager.GetRelatedEnd(association.ElementType.FullName, constraint.ToRole.Name))
                 {
-                    object referrer = dependent;
-                    PropertyInfo foreignKey = referrer.GetType().GetProperty(constraint.ToProperties[0].Name);
-                    object value = foreignKey.GetValue(referrer, null);
-                    restore.Add(() => foreignKey.SetValue(referrer, value, null));
+                    PropertyInfo foreignKey = dependent.GetType().GetProperty(constraint.ToProperties[0].Name);
+                    object value = foreignKey.GetValue(dependent, null);
+                    restore.Add(() => foreignKey.SetValue(dependent, value, null));
                 }
             }
             context.DeleteObject(entity);

@@ -201,7 +201,7 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
     }
 
     /// <summary>Reads request bodies: an Atom entry's properties, a $links request's &lt;uri&gt;.</summary>
-    internal static class ODataAtomEntry
+    internal static class ODataAtomReader
     {
         private static XElement Load(byte[] body)
         {

@@ -79,8 +79,7 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
                     }
                     if (word == "null" || word == "true" || word == "false")
                     {
-                        object v = word == "null" ? null : (object)(word == "true");
-                        tokens.Add(new ODataToken { Kind = ODataTokenKind.Literal, Text = word, Value = v, Position = start });
+                        tokens.Add(new ODataToken { Kind = ODataTokenKind.Literal, Text = word, Value = word == "null" ? null : (object)(word == "true"), Position = start });
                         continue;
                     }
                     tokens.Add(new ODataToken { Kind = ODataTokenKind.Identifier, Text = word, Position = start });
@@ -311,8 +310,7 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
                 case ODataTokenKind.Literal:
                     {
                         index++;
-                        object value = t.Value;
-                        return e => value;
+                        return e => t.Value;
                     }
                 case ODataTokenKind.OpenParen:
                     {

@@ -233,7 +233,7 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
                 ODataNavigationProperty nav = segments.Length == 3 && segments[1] == "$links" && target.Entity != null ? target.Type.FindNavigation(segments[2]) : null;
                 if (nav == null || nav.IsCollection) throw ODataException.NotFound(segments[segments.Length - 1]);
                 if (request.Method != "PUT") throw new ODataException(405, "$links takes PUT only.");
-                nav.Property.SetValue(target.Entity, ResolveEntityUri(service, request, ODataAtomEntry.ReadUri(request.Body), contentIds), null);
+                nav.Property.SetValue(target.Entity, ResolveEntityUri(service, request, ODataAtomReader.ReadUri(request.Body), contentIds), null);
                 return fresh => new ODataResponse(204);
             }
             switch (request.Method)
@@ -277,7 +277,7 @@ namespace Microsoft.LightSwitch.ServerGenerated.Implementation
 
         private static void ApplyEntry(ODataEntityType type, object entity, byte[] body)
         {
-            foreach (KeyValuePair<string, string> property in ODataAtomEntry.ReadProperties(body))
+            foreach (KeyValuePair<string, string> property in ODataAtomReader.ReadProperties(body))
             {
                 ODataScalarProperty p = type.FindScalar(property.Key);
                 // Unknown names are left alone; the key and the row version are the store's to set.

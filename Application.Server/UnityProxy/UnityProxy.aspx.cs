@@ -202,7 +202,15 @@ namespace LightSwitchApplication.UnityProxy
                     settings.XmlResolver = null;
                     using (XmlReader xmlReader = XmlReader.Create(stringReader, settings))
                     {
-                        XElement Error = XElement.Load(xmlReader);
+                        XElement Error;
+                        try
+                        {
+                            Error = XElement.Load(xmlReader);
+                        }
+                        catch (XmlException)
+                        {
+                            return ex.InnerException.Message;
+                        }
 
                         var nodes = from node in Error.Elements()
                                     where node.Name.LocalName == "message"
@@ -210,7 +218,7 @@ namespace LightSwitchApplication.UnityProxy
 
                         foreach (XElement node in nodes)
                         {
-                            Text = string.Format("{0}<br />", node.Value);
+                            Text += string.Format("{0}<br />", node.Value);
                         }
                     }
                 }

@@ -1,5 +1,7 @@
 using System;
+using System.Data.Services.Client;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using LightSwitchApplication.LSRestaurantService;
 using NUnit.Framework;
@@ -67,6 +69,17 @@ namespace Tests.Web
             Assert.That(Server.Unity("order&SeatingID=999999&ChairOneMeal=0&ChairTwoMeal=0"), Does.EndWith("<br />"));
             Assert.That(Server.Unity("close&SeatingID=abc"), Is.EqualTo("Exception has been thrown by the target of an invocation."));
             Assert.That(Server.Unity(string.Format("order&SeatingID={0}&ChairOneMeal=999999&ChairTwoMeal=0", id)), Does.Contain("Seating_Meal").And.EndWith("<br />"));
+
+            // An answer that is not OData error XML (a gateway's page), and one with two messages.
+            Assert.That(ShowError("<html><body><hr><center>502 Bad Gateway</center></body></html>"), Is.EqualTo("<html><body><hr><center>502 Bad Gateway</center></body></html>"));
+            Assert.That(ShowError("<error><code/><message>One</message><message>Two</message></error>"), Is.EqualTo("One<br />Two<br />"));
+        }
+
+        private static string ShowError(string answer)
+        {
+            var error = new DataServiceQueryException("An error occurred while processing this request.", new DataServiceClientException(answer, 502));
+            return (string)typeof(LightSwitchApplication.UnityProxy.UnityProxy).GetMethod("ShowError", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(new LightSwitchApplication.UnityProxy.UnityProxy(), new object[] { error });
         }
     }
 }
